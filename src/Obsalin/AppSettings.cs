@@ -15,6 +15,7 @@ public class AppSettings
     public int IntervalDetailMin { get; set; }
     public int IntervalDetailMax { get; set; }
     public string FilterUrls { get; set; }
+    public string BaseUrl { get; set; }
 
     public AppSettings()
     {
@@ -32,6 +33,7 @@ public class AppSettings
         this.IntervalDetailMin = 1;
         this.IntervalDetailMax = 5;
         this.FilterUrls = "";
+        this.BaseUrl = "https://www.olx.in/";
     }
 }
 }

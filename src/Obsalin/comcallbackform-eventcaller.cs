@@ -84,7 +84,7 @@ public partial class ComCallbackForm
         timerSaveSetting.Enabled = false;
         timerSaveToDb.Enabled = false;
 
-        Session.LastUpdate = DateTime.Now;
+        Session.LastUpdate = DateTime.UtcNow;
         SaveSession(false);
     }
 

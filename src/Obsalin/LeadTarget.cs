@@ -1,0 +1,8 @@
+namespace Obsalin
+{
+    public class LeadTarget
+    {
+        public string Id { get; set; }
+        public string UserId { get; set; }
+    }
+}
