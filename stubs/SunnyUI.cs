@@ -1,4 +1,4 @@
-// Stand-in for Sunny.UI's UIEditForm, which no registry here serves: a form with an OK button.
+// Stand-in for Sunny.UI's UIEditForm, which no registry here serves.
 using System.Windows.Forms;
 
 namespace Sunny.UI

@@ -1,4 +1,4 @@
-// Stand-in for the Z.ExtensionMethods namespace, which no registry here serves and whose methods nothing calls.
+// Stand-in for Z.ExtensionMethods, which no registry here serves; nothing calls it.
 namespace Z.ExtensionMethods
 {
 }

@@ -3,25 +3,24 @@ import json, os, sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlparse, parse_qs
 
-DATA = json.load(open(os.path.join(os.path.dirname(os.path.abspath(__file__)), 'olx.json')))
+DATA = json.load(open(os.path.join(sys.path[0], 'olx.json')))
 
 
 class Handler(BaseHTTPRequestHandler):
     def do_GET(self):
         url = urlparse(self.path)
         query = parse_qs(url.query)
-        user = DATA['users'].get(url.path[len('/api/users/'):])
+        user = url.path[len('/api/users/'):]
         if url.path == '/api/relevance/v4/search':
             page = int(query['page'][0])
-            items = [i for i in DATA['items'] if i['category_id'] == query['category'][0]]
-            body = {'data': items[(page - 1) * 20:page * 20]}
-        elif url.path.startswith('/api/users/') and user:
-            body = {'data': user}
+            body = [i for i in DATA['items'] if i['category_id'] == query['category'][0]][(page - 1) * 20:page * 20]
+        elif url.path.startswith('/api/users/') and user in DATA['users']:
+            body = DATA['users'][user]
         else:
             return self.send_error(404)
         self.send_response(200)
         self.end_headers()
-        self.wfile.write(json.dumps(body).encode())
+        self.wfile.write(json.dumps({'data': body}).encode())
 
 
 ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler).serve_forever()

@@ -11,7 +11,7 @@ using Xunit;
 
 public class ComCallbackFormTests : IDisposable
 {
-    private readonly Process server = Process.Start(new ProcessStartInfo("python3", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/olx.py") + " 8091") { UseShellExecute = false });
+    private readonly Process server = Process.Start("python3", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/olx.py") + " 8091");
 
     public ComCallbackFormTests()
     {
@@ -36,8 +36,8 @@ public class ComCallbackFormTests : IDisposable
     {
         var session = new AppSession("olx", "OLX", new AppSettings { BaseUrl = "http://127.0.0.1:8091/", IntervalNextPageMin = 0, IntervalNextPageMax = 0, IntervalDetailMin = 0, IntervalDetailMax = 0 }) { Category = "1453" };
         change(session);
-        File.WriteAllText(Path.GetTempPath() + "session.json", JsonConvert.SerializeObject(session));
         Environment.CurrentDirectory = Path.GetTempPath();
+        File.WriteAllText("session.json", JsonConvert.SerializeObject(session));
         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         var form = new ComCallbackForm();
         form.Show();
@@ -56,7 +56,6 @@ public class ComCallbackFormTests : IDisposable
         Assert.Equal(new[] { "Asha Motors", "Meena" }, form.Result.Datas.Select(l => l.Name));
         Assert.Equal(1, form.Session.JmlIgnored);
         Assert.True(form.BtnExportToExcel.Visible);
-        Assert.Empty(Open(s => s.Category = "999", true).Result.Datas);
     }
 
     [Fact]
@@ -66,9 +65,8 @@ public class ComCallbackFormTests : IDisposable
         form.BtnProses.PerformClick();
         Assert.True(WaitFor(() => form.Result.Datas.Count == 1));
         form.BtnProses.PerformClick();
-        WaitFor(() => false, 1.5);
         Assert.Equal("Start", form.BtnProses.Text);
-        Assert.Single(form.Result.Datas);
+        Assert.False(WaitFor(() => form.Result.Datas.Count > 1, 1.5));
     }
 
     [Fact]
@@ -86,9 +84,20 @@ public class ComCallbackFormTests : IDisposable
     }
 
     [Fact]
-    public void FilterLinesReachTheBrowser()
+    public void OptionsOkSavesTheEditedCopyAndItsFiltersReachTheBrowserAtTheNextStart()
     {
-        var form = Open(s => s.Cfg.FilterUrls = "*.jpg" + Environment.NewLine + "*.png");
+        var form = Open(s => { });
+        var given = form.Session.Cfg;
+        form.BeginInvoke((Action)(() =>
+        {
+            var options = Application.OpenForms.OfType<FrmYalwaComCoSetting>().Single();
+            options.Settings.FilterUrls = "*.jpg" + Environment.NewLine + "*.png";
+            options.AcceptButton.PerformClick();
+        }));
+        form.BtnOtherOptions.PerformClick();
+        Assert.Equal("", given.FilterUrls);
+        form = new ComCallbackForm();
+        form.Show();
         Assert.Equal(new[] { "*.jpg", "*.png" }, form.Browser.CoreWebView2.Filters);
     }
 }

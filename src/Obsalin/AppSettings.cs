@@ -1,3 +1,6 @@
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
 using Newtonsoft.Json;
 namespace Obsalin
 {
@@ -14,6 +17,7 @@ public class AppSettings
     public int IntervalNextPageMax { get; set; }
     public int IntervalDetailMin { get; set; }
     public int IntervalDetailMax { get; set; }
+    [Editor(typeof(MultilineStringEditor), typeof(UITypeEditor))]
     public string FilterUrls { get; set; }
     public string BaseUrl { get; set; }
 

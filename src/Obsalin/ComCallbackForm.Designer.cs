@@ -7,7 +7,7 @@ namespace Obsalin
     partial class ComCallbackForm
     {
         internal ComboBox Category = new ComboBox();
-        internal NumericUpDown LimitResults = new NumericUpDown { Minimum = 1, Maximum = 10000 };
+        internal NumericUpDown LimitResults = new NumericUpDown();
         internal ComboBox SaveToList = new ComboBox();
         internal Button BtnAddList = new Button { Text = "Add list" };
         internal Button BtnRefreshList = new Button { Text = "Refresh" };
@@ -17,7 +17,7 @@ namespace Obsalin
         internal Button BtnContinue = new Button();
         internal Button BtnExportToExcel = new Button { Text = "Export" };
         internal ProgressBar Progres = new ProgressBar();
-        internal Label Waiting = new Label { Text = "Loading", AutoSize = true };
+        internal Label Waiting = new Label { Text = "Loading" };
         internal WebView2 Browser = new WebView2 { Dock = DockStyle.Fill };
         internal Timer TimerWaiting = new Timer { Interval = 500 };
         internal Timer timerSaveSetting = new Timer { Interval = 5000 };
@@ -29,6 +29,7 @@ namespace Obsalin
             toolbar.Controls.AddRange(new Control[] { Category, LimitResults, SaveToList, BtnAddList, BtnRefreshList, BtnOtherOptions, BtnActions, BtnProses, BtnContinue, BtnExportToExcel, Progres, Waiting });
             BtnProses.Click += BtnProses_Click;
             BtnExportToExcel.Click += BtnExportToExcel_Click;
+            BtnOtherOptions.Click += BtnOtherOptions_Click;
             TimerWaiting.Tick += (sender, e) => Waiting.Text += ".";
             timerSaveSetting.Tick += (sender, e) => SaveSession(false);
             timerSaveToDb.Tick += (sender, e) => SaveSession(true);

@@ -12,9 +12,8 @@ namespace Obsalin
 {
     public partial class ComCallbackForm : Form
     {
-        private const string SessionFile = "session.json";
         private static readonly HttpClient Http = new HttpClient();
-        private readonly Random random = new Random();
+        private static readonly Random Random = new Random();
 
         internal AppSession Session;
         internal ResultData Result;
@@ -22,8 +21,8 @@ namespace Obsalin
         public ComCallbackForm()
         {
             InitializeComponent();
-            Session = File.Exists(SessionFile)
-                ? JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(SessionFile))
+            Session = File.Exists("session.json")
+                ? JsonConvert.DeserializeObject<AppSession>(File.ReadAllText("session.json"))
                 : new AppSession("olx", "OLX", new AppSettings());
             Result = new ResultData { Datas = Session.Results, Logs = Session.Logs };
             Category.Text = Session.Category;
@@ -47,7 +46,7 @@ namespace Obsalin
             {
                 Session.SetData(Result.Datas, Result.Logs);
             }
-            File.WriteAllText(SessionFile, JsonConvert.SerializeObject(Session));
+            File.WriteAllText("session.json", JsonConvert.SerializeObject(Session));
         }
 
         private async void BtnProses_Click(object sender, EventArgs e)
@@ -64,15 +63,15 @@ namespace Obsalin
             SaveSession(true);
             while (Session.Targets.Count < Session.TargetLimit)
             {
-                var page = JObject.Parse(await Http.GetStringAsync($"{Session.Cfg.BaseUrl}api/relevance/v4/search?category={Session.Category}&page={Session.Page}"));
-                var items = page["data"].Take(Session.TargetLimit - Session.Targets.Count).ToList();
+                var items = JObject.Parse(await Http.GetStringAsync($"{Session.Cfg.BaseUrl}api/relevance/v4/search?category={Session.Category}&page={Session.Page}"))["data"]
+                    .Take(Session.TargetLimit - Session.Targets.Count).Select(i => new LeadTarget { Id = (string)i["id"], UserId = (string)i["user_id"] }).ToList();
                 if (items.Count == 0)
                 {
                     break;
                 }
-                Session.Targets.AddRange(items.Select(i => new LeadTarget { Id = (string)i["id"], UserId = (string)i["user_id"] }));
+                Session.Targets.AddRange(items);
                 Session.Page++;
-                await Wait(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                await Task.Delay(Random.Next(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax + 1) * 1000);
             }
             UpdateControlStates();
         }
@@ -99,25 +98,28 @@ namespace Obsalin
                     Session.JmlInsert++;
                 }
                 IncrementProgress();
-                await Wait(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
+                await Task.Delay(Random.Next(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax + 1) * 1000);
             }
             Session.LastProcess = "";
             SetIdleControlStates();
         }
 
-        private Task Wait(int minSeconds, int maxSeconds)
+        private void BtnOtherOptions_Click(object sender, EventArgs e)
         {
-            return Task.Delay(random.Next(minSeconds, maxSeconds + 1) * 1000);
+            var form = new FrmYalwaComCoSetting(Session.Cfg);
+            if (form.ShowDialog(this) == DialogResult.OK)
+            {
+                Session.Cfg = form.Settings;
+                SaveSession(false);
+            }
         }
 
         private void BtnExportToExcel_Click(object sender, EventArgs e)
         {
-            using (var dialog = new SaveFileDialog { Filter = "CSV|*.csv" })
+            var dialog = new SaveFileDialog { Filter = "CSV|*.csv" };
+            if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    File.WriteAllLines(dialog.FileName, Result.Datas.Select(l => $"{l.Id},{l.Name},{l.Phone}"));
-                }
+                File.WriteAllLines(dialog.FileName, Result.Datas.Select(l => $"{l.Id},{l.Name},{l.Phone}"));
             }
         }
     }

@@ -2,7 +2,7 @@ namespace Obsalin.Shared
 {
     public class TranslationTexts
     {
-        public string Start { get; set; } = "Start";
-        public string Stop { get; set; } = "Stop";
+        public string Start { get; } = "Start";
+        public string Stop { get; } = "Stop";
     }
 }
