@@ -56,6 +56,7 @@ public class ComCallbackFormTests : IDisposable
         Assert.Equal(new[] { "Asha Motors", "Meena" }, form.Result.Datas.Select(l => l.Name));
         Assert.Equal(1, form.Session.JmlIgnored);
         Assert.True(form.BtnExportToExcel.Visible);
+        Assert.Equal(DateTimeKind.Utc, form.Session.LastUpdate.Kind);
     }
 
     [Fact]
