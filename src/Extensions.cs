@@ -4,22 +4,22 @@ internal sealed class HashUtility
 {
     internal static uint ComputeStringHash(string s)
     {
-        uint num2;
+        uint hash;
         if (s != null)
         {
             // This is 32-bit FNV-1a: each character is XORed in and then multiplied by the FNV
             // prime, wrapping modulo 2^32. A null input returns 0.
-            num2 = 2166136261U;
-            for (int num = 0; num < s.Length; num++)
+            hash = 2166136261U;
+            for (int i = 0; i < s.Length; i++)
             {
-                num2 = ((uint)s[num] ^ num2) * 16777619U;
+                hash = (s[i] ^ hash) * 16777619U;
             }
         }
         else
         {
-            num2 = 0U;
+            hash = 0U;
         }
-        return num2;
+        return hash;
     }
 }
 internal class MetadataStringAttribute : Attribute
